@@ -9,7 +9,7 @@ public class cs_Goal : MonoBehaviour {
     {
         // A lap counts only if every checkpoint has been passed, which stops back-and-forth
         // crossings of the goal from scoring.
-        if(other.tag == "Player" && bo_()){
+        if(other.tag == "Player" && bo_AllChecked()){
             cs_ui.void_AddRapCount();
         }
     }
@@ -18,7 +18,7 @@ public class cs_Goal : MonoBehaviour {
     /// Returns true only when every checkpoint is set, and in that case clears them all for the
     /// next lap; an empty array always passes.
     /// </summary>
-    bool bo_()
+    bool bo_AllChecked()
     {
         for (int cnt = 0; cnt < cs_checkpoint.Length; cnt++){
             if(cs_checkpoint[cnt].bo_Check == false){

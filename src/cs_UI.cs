@@ -46,7 +46,7 @@ public class cs_UI : MonoBehaviour
                 }
                 else{
                     cs_seManaget.void_count();
-                    text_ClearRapTime[0].text = text_(int_Rap[0]);
+                    text_ClearRapTime[0].text = text_Time(int_Rap[0]);
                     int_ClearState = 1;
                     flo_textalfa = 0;
                 }
@@ -59,7 +59,7 @@ public class cs_UI : MonoBehaviour
                 }
                 else{
                     cs_seManaget.void_count();
-                    text_ClearRapTime[1].text = text_(int_Rap[1]);
+                    text_ClearRapTime[1].text = text_Time(int_Rap[1]);
                     flo_textalfa = 0;
                     int_ClearState = 2;
 
@@ -74,7 +74,7 @@ public class cs_UI : MonoBehaviour
                 else
                 {
                     cs_seManaget.void_count();
-                    text_ClearRapTime[2].text = text_(int_Rap[2]);
+                    text_ClearRapTime[2].text = text_Time(int_Rap[2]);
                     flo_textalfa = 0;
                     int_ClearState = 3;
                 }
@@ -89,7 +89,7 @@ public class cs_UI : MonoBehaviour
                 else
                 {
                     cs_seManaget.void_countEnd();
-                    text_ClearRapTime[3].text = text_(int_Rap[0] + int_Rap[1] + int_Rap[2]);
+                    text_ClearRapTime[3].text = text_Time(int_Rap[0] + int_Rap[1] + int_Rap[2]);
                     flo_textalfa = 0;
                     int_ClearState = 4;
                 }
@@ -136,7 +136,7 @@ public class cs_UI : MonoBehaviour
                     int_TimeCount++;
                 }
                 // Only slot 0 shows the running time; the other slots keep finished lap times.
-                text_RapTime[0].text = text_(int_TimeCount);
+                text_RapTime[0].text = text_Time(int_TimeCount);
 
                 if(flo_textalfa >= 0.01f){
                     flo_textalfa -= 0.01f;
@@ -180,7 +180,7 @@ public class cs_UI : MonoBehaviour
     /// Splits a tick count into three two-digit fields using 99 ticks per second; for example 6000
     /// gives 01:00:60.
     /// </summary>
-    string text_(int int_num)
+    string text_Time(int int_num)
     {
         int_com = int_num % 99;
         int_sec = ((int_num - int_com) / 99) % 60;
@@ -201,14 +201,14 @@ public class cs_UI : MonoBehaviour
         {
             // Lap 1 goes to int_Rap[0] and is shown in slot 1.
             int_Rap[int_RapCount - 2] = int_TimeCount;
-            text_RapTime[int_RapCount - 1].text = text_(int_TimeCount);
+            text_RapTime[int_RapCount - 1].text = text_Time(int_TimeCount);
             text_RapCount.text = "Rap" + int_RapCount.ToString();
             int_TimeCount = 0;
         }
         else if(int_RapCount == 3)
         {
             int_Rap[int_RapCount - 2] = int_TimeCount;
-            text_RapTime[int_RapCount - 1].text = text_(int_TimeCount);
+            text_RapTime[int_RapCount - 1].text = text_Time(int_TimeCount);
             text_RapCount.text = "FinalRap";
             int_TimeCount = 0;
         }
