@@ -10,7 +10,7 @@ public class cs_CartControl : MonoBehaviour
     public Rigidbody rb_Cart;
 
     float flo_NowMoveSpeed;
-    float flo_NoeMaxSpeed;
+    float flo_NowMaxSpeed;
     public float flo_AngleSpeed = 0.1f;
     float flo_MoveAngleSize;
 
@@ -30,7 +30,7 @@ public class cs_CartControl : MonoBehaviour
         cs_input = GameObject.FindGameObjectWithTag("MetaData").GetComponent<cs_Input>();
         // Working copies of the limits, so a boost can scale them and later restore them from the
         // inspector values.
-        flo_NoeMaxSpeed = flo_MaxSpeed;
+        flo_NowMaxSpeed = flo_MaxSpeed;
         flo_NowMoveSpeed = flo_MoveSpeed;
     }
 
@@ -50,30 +50,30 @@ public class cs_CartControl : MonoBehaviour
             }
 
             //速度制限
-            if (rb_Cart.velocity.x >= flo_NoeMaxSpeed)
+            if (rb_Cart.velocity.x >= flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(flo_NoeMaxSpeed, rb_Cart.velocity.y, rb_Cart.velocity.z);
+                rb_Cart.velocity = new Vector3(flo_NowMaxSpeed, rb_Cart.velocity.y, rb_Cart.velocity.z);
             }
-            else if (rb_Cart.velocity.x <= -flo_NoeMaxSpeed)
+            else if (rb_Cart.velocity.x <= -flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(-flo_NoeMaxSpeed, rb_Cart.velocity.y, rb_Cart.velocity.z);
+                rb_Cart.velocity = new Vector3(-flo_NowMaxSpeed, rb_Cart.velocity.y, rb_Cart.velocity.z);
             }
-            if (rb_Cart.velocity.y >= flo_NoeMaxSpeed)
+            if (rb_Cart.velocity.y >= flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, flo_NoeMaxSpeed, rb_Cart.velocity.z);
+                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, flo_NowMaxSpeed, rb_Cart.velocity.z);
 
             }
-            else if (rb_Cart.velocity.y <= -flo_NoeMaxSpeed)
+            else if (rb_Cart.velocity.y <= -flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, -flo_NoeMaxSpeed, rb_Cart.velocity.z);
+                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, -flo_NowMaxSpeed, rb_Cart.velocity.z);
             }
-            if (rb_Cart.velocity.z >= flo_NoeMaxSpeed)
+            if (rb_Cart.velocity.z >= flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, rb_Cart.velocity.y, flo_NoeMaxSpeed);
+                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, rb_Cart.velocity.y, flo_NowMaxSpeed);
             }
-            else if (rb_Cart.velocity.z <= -flo_NoeMaxSpeed)
+            else if (rb_Cart.velocity.z <= -flo_NowMaxSpeed)
             {
-                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, rb_Cart.velocity.y, -flo_NoeMaxSpeed);
+                rb_Cart.velocity = new Vector3(rb_Cart.velocity.x, rb_Cart.velocity.y, -flo_NowMaxSpeed);
             }
             //旋回制限
             if (cs_input.bo_InputRight)
@@ -123,12 +123,12 @@ public class cs_CartControl : MonoBehaviour
             // restored.
             if (int_SpeedUpCount >= 0)
             {
-                int_SpeedUpCount--;;
+                int_SpeedUpCount--;
             }
             else
             {
                 bo_SpeedUp = false;
-                flo_NoeMaxSpeed = flo_MaxSpeed;
+                flo_NowMaxSpeed = flo_MaxSpeed;
                 flo_NowMoveSpeed = flo_MoveSpeed;
             }
         }
@@ -143,7 +143,7 @@ public class cs_CartControl : MonoBehaviour
         if(bo_SpeedUp == false){
             cs_seManager.void_ring();
             bo_SpeedUp = true;
-            flo_NoeMaxSpeed *= 3;
+            flo_NowMaxSpeed *= 3;
             flo_NowMoveSpeed *= 3;
             int_SpeedUpCount = 10;
         }

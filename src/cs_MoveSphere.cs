@@ -7,7 +7,7 @@ using UnityEngine;
 public class cs_MoveSphere : MonoBehaviour {
 
     cs_Input cs_input;
-    Rigidbody rb_Shpere;
+    Rigidbody rb_Sphere;
     public float flo_Speed = 10;
 
     public GameObject obj_Cam;
@@ -20,7 +20,7 @@ public class cs_MoveSphere : MonoBehaviour {
     // Use this for initialization
     private void Start () {
         cs_input = GameObject.FindGameObjectWithTag("MetaData").GetComponent<cs_Input>();
-        rb_Shpere = GetComponent<Rigidbody>();
+        rb_Sphere = GetComponent<Rigidbody>();
 	}
 	
 	// Update is called once per frame
@@ -36,19 +36,19 @@ public class cs_MoveSphere : MonoBehaviour {
     {
         if (cs_input.bo_InputCenter)
         {
-            rb_Shpere.AddForce(obj_Cam.transform.forward * flo_Speed, ForceMode.Force);
+            rb_Sphere.AddForce(obj_Cam.transform.forward * flo_Speed, ForceMode.Force);
         }
         if (cs_input.bo_InputLeft)
         {
-            rb_Shpere.AddForce(-obj_Cam.transform.right * flo_Speed, ForceMode.Force);
+            rb_Sphere.AddForce(-obj_Cam.transform.right * flo_Speed, ForceMode.Force);
         }
         if (cs_input.bo_InputRight)
         {
-            rb_Shpere.AddForce(obj_Cam.transform.right * flo_Speed, ForceMode.Force);
+            rb_Sphere.AddForce(obj_Cam.transform.right * flo_Speed, ForceMode.Force);
         }
         if (cs_input.bo_InputBack)
         {
-            rb_Shpere.AddForce(-obj_Cam.transform.forward * flo_Speed, ForceMode.Force);
+            rb_Sphere.AddForce(-obj_Cam.transform.forward * flo_Speed, ForceMode.Force);
         }
     }
 
