@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Loading sequence run as a state machine: 0 fades the panel in from black, 1 fills the load bar,
-/// 2 waits for Space, anything else fades out and loads the race scene.
+/// Loading sequence run as a state machine: 0 fades the black panel out, 1 fills the load bar,
+/// 2 waits for Space, anything else fades back to black and loads the race scene.
 /// </summary>
 public class cs_Loading : MonoBehaviour {
 

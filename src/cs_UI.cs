@@ -130,8 +130,8 @@ public class cs_UI : MonoBehaviour
             }
             if(bo_Start)
             {
-                // Stops counting once the digits from the last formatting add up to 297 or more;
-                // 99:99:99 is the only display that reaches that sum.
+                // Stops counting once the fields of the last formatting add up to 297 or more;
+                // with seconds below 60 and hundredths below 99 that takes 140 minutes.
                 if(int_min + int_sec + int_com < 297){
                     int_TimeCount++;
                 }
